@@ -53,8 +53,8 @@ namespace Ultamation.SimplSharp.BluOS
                         return;
                     }
                     offline();
-                    if (player == null) Discovery.WaitForChange(RetryMs);
-                    else Thread.Sleep(RetryMs);
+                    if (IPAddress.TryParse(nameOrIp, out _)) Thread.Sleep(RetryMs);
+                    else Discovery.WaitForChange(RetryMs);
                 }
             });
 
