@@ -21,7 +21,7 @@ namespace SimplHost
         readonly Dictionary<string, Dictionary<string, object>> signals = new Dictionary<string, Dictionary<string, object>>();
         readonly Dictionary<object, string> outputNames = new Dictionary<object, string>();
 
-        /// <summary>The last value of every output that changed, by "module SIGNAL".</summary>
+        /// <summary>The value of every output, by "module SIGNAL".</summary>
         public ConcurrentDictionary<string, string> Outputs { get; } = new ConcurrentDictionary<string, string>();
 
         /// <summary>Creates the modules in the processor's order: constructor, LogosSplusInitialize,
@@ -56,7 +56,10 @@ namespace SimplHost
                 var name = field.Name.Replace("__POUND__", "#").Replace("__DOLLAR__", "$");
                 var value = field.GetValue(module);
                 if (value == null || !field.FieldType.Namespace.StartsWith("Crestron")) continue;
-                if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(InOutArray<>))
+                var array = field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(InOutArray<>);
+                var type = array ? field.FieldType.GetGenericArguments()[0] : field.FieldType;
+                if ((type == typeof(StringInput) || type == typeof(StringOutput)) && !name.EndsWith("$")) name += "$";   // a serial signal, as SIMPL names it
+                if (array)
                 {
                     var item = field.FieldType.GetProperty("Item");
                     var count = (int)field.FieldType.GetProperty("Count").GetValue(value);
@@ -64,20 +67,26 @@ namespace SimplHost
                 }
                 else found[name] = value;
             }
-            foreach (var signal in found) outputNames[signal.Value] = $"{moduleName} {signal.Key}";
+            foreach (var signal in found)
+            {
+                outputNames[signal.Value] = $"{moduleName} {signal.Key}";
+                if (ValueOf(signal.Value) is string value) Outputs[outputNames[signal.Value]] = value;
+            }
             return found;
         }
+
+        static string ValueOf(object output) => output switch
+        {
+            DigitalOutput digital => digital.Value.ToString(),
+            AnalogOutput analog => analog.Value.ToString(),
+            StringOutput serial => serial.Value,
+            _ => null,
+        };
 
         void Report(object output)
         {
             var name = outputNames[output];
-            var value = output switch
-            {
-                DigitalOutput digital => digital.Value.ToString(),
-                AnalogOutput analog => analog.Value.ToString(),
-                StringOutput serial => serial.Value,
-                _ => "",
-            };
+            var value = ValueOf(output);
             Outputs[name] = value;
             print(output is StringOutput ? $"{name} = \"{value}\"" : $"{name} = {value}");
         }

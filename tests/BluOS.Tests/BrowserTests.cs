@@ -11,7 +11,7 @@ namespace BluOS.Tests
             var rig = new Rig("Kitchen");
             rig.Load(new[] { "driver.NAMEORIP=Kitchen" }.Concat(parameters).ToArray());
             rig.Run("driver INITIALISE");
-            rig.WaitFor("driver BROWSE_ITEM$[2]", "Radio");
+            rig.WaitFor("driver PAGE_ITEM_INDEX#", "1");
             return rig;
         }
 
@@ -33,7 +33,7 @@ namespace BluOS.Tests
             Assert.Equal("1", rig["driver BROWSE_ITEM_VISIBILITY[2]"]);
             Assert.Equal("1", rig["driver BROWSE_ICON_VISIBILITY[2]"]);
             Assert.Equal("", rig["driver BROWSE_ITEM$[3]"]);
-            Assert.NotEqual("1", rig["driver BROWSE_ITEM_VISIBILITY[3]"]);
+            Assert.Equal("0", rig["driver BROWSE_ITEM_VISIBILITY[3]"]);
             Assert.Equal("Browse", rig["driver BROWSE_LIST_TITLE$"]);
             Assert.Equal("", rig["driver BROWSE_LIST_SUBTITLE$"]);
             Assert.Equal("2", rig["driver MENU_ITEM_COUNT#"]);
@@ -127,7 +127,7 @@ namespace BluOS.Tests
             rig.WaitFor("driver BROWSE_LIST_TITLE$", "zzz");
             Assert.Equal("0", rig["driver MENU_ITEM_COUNT#"]);
             Assert.Equal("0", rig["driver PAGE_ITEM_INDEX#"]);
-            Assert.All(Enumerable.Range(1, 20), i => Assert.Equal("0", rig[$"driver BROWSE_ITEM_VISIBILITY[{i}]"] ?? "0"));
+            Assert.All(Enumerable.Range(1, 20), i => Assert.Equal("0", rig[$"driver BROWSE_ITEM_VISIBILITY[{i}]"]));
         }
 
         [Fact]
@@ -150,7 +150,7 @@ namespace BluOS.Tests
             Assert.Equal($"http://{rig.Address("Kitchen")}:11000/images/input_analog.png", rig["driver INPUT_ICON$[1]"]);
             Assert.Equal("1", rig["driver INPUT_ICON_VISIBILITY[1]"]);
             Assert.Equal("Bluetooth", rig["driver INPUT$[3]"]);
-            Assert.NotEqual("1", rig["driver INPUT_ICON_VISIBILITY[3]"]);
+            Assert.Equal("0", rig["driver INPUT_ICON_VISIBILITY[3]"]);
 
             rig.Run("driver INDEXEDINPUTSELECT# 2");
             rig.WaitFor("driver NOW_PLAYING_LINE1$", "Optical Input");

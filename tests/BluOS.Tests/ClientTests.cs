@@ -61,9 +61,9 @@ namespace BluOS.Tests
             rig.Run("driver PLAY");
             rig.WaitFor("driver IS_PLAYING_FB", "1");
             rig.WaitFor("driver NOW_PLAYING_LINE1$", "Track 01");
-            Assert.Equal("Artist 1", rig["driver NOW_PLAYING_LINE2$"]);
-            Assert.Equal("Album 1", rig["driver NOW_PLAYING_LINE3$"]);
-            Assert.Equal($"http://{rig.Address("Kitchen")}:11000/Artwork?album=1", rig["driver NOW_PLAYING_URL$"]);
+            rig.WaitFor("driver NOW_PLAYING_LINE2$", "Artist 1");
+            rig.WaitFor("driver NOW_PLAYING_LINE3$", "Album 1");
+            rig.WaitFor("driver NOW_PLAYING_URL$", $"http://{rig.Address("Kitchen")}:11000/Artwork?album=1");
             Assert.Equal("183", rig["driver TOTAL_SECS_FB#"]);
 
             rig.Run("driver SKIP_FWD");
@@ -86,14 +86,14 @@ namespace BluOS.Tests
             rig.Run("driver VOLUME# 40");
             rig.WaitFor("driver VOLUME_FB#", "40");
             rig.WaitFor("driver VOLUME_DB_FB#", "65506");                   // -30 dB
-            Assert.NotEqual("1", rig["driver VOLUME_IS_FIXED_FB"]);
+            Assert.Equal("0", rig["driver VOLUME_IS_FIXED_FB"]);
 
             rig.Load("driver.NAMEORIP=Study");
             rig.Run("driver INITIALISE");
             rig.WaitFor("driver VOLUME_IS_FIXED_FB", "1");
             rig.Run("driver VOLUME# 40");
             Assert.Equal(20, rig.Players["Study"].Volume);
-            Assert.Null(rig["driver VOLUME_FB#"]);
+            Assert.Equal("0", rig["driver VOLUME_FB#"]);
         }
 
         [Fact]
@@ -110,7 +110,7 @@ namespace BluOS.Tests
             {
                 rig.Run("driver " + input);
                 rig.WaitFor("driver " + feedback, "1");
-                Assert.Equal("0", rig["driver " + other]);
+                rig.WaitFor("driver " + other, "0");
             }
         }
 

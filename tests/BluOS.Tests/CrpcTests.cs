@@ -17,7 +17,7 @@ namespace BluOS.Tests
             var rig = new Rig("Kitchen");
             rig.Load("driver.NAMEORIP=Kitchen", "driver.CRPCPORT=50001");
             rig.Run("driver INITIALISE");
-            rig.WaitFor("driver BROWSE_ITEM$[2]", "Radio");
+            rig.WaitFor("driver PAGE_ITEM_INDEX#", "1");
             return rig;
         }
 

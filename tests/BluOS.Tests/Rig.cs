@@ -63,8 +63,8 @@ namespace BluOS.Tests
         /// <summary>The info module's slot (1-based) that shows a player's name.</summary>
         public int SlotOf(string name)
         {
-            WaitUntil(() => Program.Outputs.Any(o => o.Key.StartsWith("info PLAYERNAME[") && o.Value == name), "a slot for " + name);
-            return Enumerable.Range(1, 32).First(i => this[$"info PLAYERNAME[{i}]"] == name);
+            WaitUntil(() => Program.Outputs.Any(o => o.Key.StartsWith("info PLAYERNAME$[") && o.Value == name), "a slot for " + name);
+            return Enumerable.Range(1, 32).First(i => this[$"info PLAYERNAME$[{i}]"] == name);
         }
 
         /// <summary>Runs work with the console (the library's debug lines, the stand-in's requests) captured.</summary>
