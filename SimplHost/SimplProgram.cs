@@ -77,8 +77,7 @@ namespace SimplHost
 
         static string ValueOf(object output) => output switch
         {
-            DigitalOutput digital => digital.Value.ToString(),
-            AnalogOutput analog => analog.Value.ToString(),
+            UShortOutput number => number.Value.ToString(),
             StringOutput serial => serial.Value,
             _ => null,
         };

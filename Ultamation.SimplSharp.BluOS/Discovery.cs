@@ -87,8 +87,11 @@ namespace Ultamation.SimplSharp.BluOS
             while (true)
             {
                 var from = new IPEndPoint(IPAddress.Any, 0);
-                try { Read(socket.Receive(ref from)); }
-                catch (Exception e) when (!(e is ObjectDisposedException)) { }
+                byte[] data;
+                try { data = socket.Receive(ref from); }
+                catch (SocketException) { continue; }
+                try { Read(data); }
+                catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException) { }   // a malformed packet
             }
         }
 

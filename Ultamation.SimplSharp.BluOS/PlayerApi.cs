@@ -32,16 +32,19 @@ namespace Ultamation.SimplSharp.BluOS
         /// <summary>The answer's XML, or null when the player does not answer or refuses.</summary>
         public XElement Get(string pathAndQuery, int timeoutSeconds = 5)
         {
-            var request = new HttpRequestMessage(HttpMethod.Get, Absolute(pathAndQuery));
-            if (!string.IsNullOrEmpty(owner.Language)) request.Headers.TryAddWithoutValidation("Accept-Language", owner.Language);
+            var url = Absolute(pathAndQuery);
             try
             {
+                using (var request = new HttpRequestMessage(HttpMethod.Get, url))
                 using (var cancel = new CancellationTokenSource(TimeSpan.FromSeconds(timeoutSeconds)))
-                using (var response = http.SendAsync(request, cancel.Token).GetAwaiter().GetResult())
                 {
-                    Print($"{(int)response.StatusCode} {response.ReasonPhrase}");
-                    if (!response.IsSuccessStatusCode) return null;
-                    return XElement.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
+                    if (!string.IsNullOrEmpty(owner.Language)) request.Headers.TryAddWithoutValidation("Accept-Language", owner.Language);
+                    using (var response = http.SendAsync(request, cancel.Token).GetAwaiter().GetResult())
+                    {
+                        Print($"{(int)response.StatusCode} {response.ReasonPhrase}");
+                        if (!response.IsSuccessStatusCode) return null;
+                        return XElement.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
+                    }
                 }
             }
             catch (Exception e)
@@ -52,7 +55,7 @@ namespace Ultamation.SimplSharp.BluOS
 
             void Print(string outcome)
             {
-                if (owner.DebugOn) CrestronConsole.PrintLine($"BluOS GET {request.RequestUri} -> {outcome}");
+                if (owner.DebugOn) CrestronConsole.PrintLine($"BluOS GET {url} -> {outcome}");
             }
         }
     }

@@ -95,8 +95,8 @@ namespace BluOSPlayer
         void WaitForChange(string etag, int? timeout)
         {
             var until = DateTime.UtcNow.AddSeconds(timeout ?? 0);
-            while (etag == Etag.ToString() && !network.Stopped && DateTime.UtcNow < until)
-                Monitor.Wait(network.Sync, until - DateTime.UtcNow);
+            for (var left = until - DateTime.UtcNow; etag == Etag.ToString() && !network.Stopped && left > TimeSpan.Zero; left = until - DateTime.UtcNow)
+                Monitor.Wait(network.Sync, left);
         }
 
         XElement StatusXml() => new XElement("status", new XAttribute("etag", Etag),

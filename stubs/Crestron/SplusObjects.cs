@@ -105,10 +105,11 @@ namespace Crestron.Logos.SplusObjects
         public void Change(string value) { UpdateValue(value); InputChangeHandlerWrapper.RunAll(OnSerialChange, index, arrayBase); }
     }
 
-    public class DigitalOutput : Signal
+    /// <summary>A digital or analog output: setting a new value tells the host.</summary>
+    public abstract class UShortOutput : Signal
     {
         ushort value;
-        public DigitalOutput(uint index, SplusObject owner) : base(index, index, owner) { }
+        protected UShortOutput(uint index, SplusObject owner) : base(index, index, owner) { }
         public ushort Value
         {
             get => value;
@@ -116,15 +117,14 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class AnalogOutput : Signal
+    public class DigitalOutput : UShortOutput
     {
-        ushort value;
-        public AnalogOutput(uint index, SplusObject owner) : base(index, index, owner) { }
-        public ushort Value
-        {
-            get => value;
-            set { var changed = this.value != value; this.value = value; if (changed) Changed(); }
-        }
+        public DigitalOutput(uint index, SplusObject owner) : base(index, owner) { }
+    }
+
+    public class AnalogOutput : UShortOutput
+    {
+        public AnalogOutput(uint index, SplusObject owner) : base(index, owner) { }
     }
 
     public class StringOutput : Signal
