@@ -37,13 +37,16 @@ namespace Ultamation.SimplSharp.BluOS
         protected void Connect(string nameOrIp, ushort zone, ushort adapter, Action<XElement> connected, Action offline)
         {
             Discovery.Start(adapter);
+            var byAddress = IPAddress.TryParse(nameOrIp, out _);
             var current = Interlocked.Increment(ref generation);
             Player = null;
             Start(() =>
             {
                 while (current == generation)
                 {
-                    var player = Resolve(nameOrIp, zone);
+                    var found = byAddress ? null : Discovery.Find(nameOrIp);
+                    var player = byAddress ? new PlayerApi(this, nameOrIp, BasePort + 10 * zone)
+                        : found == null ? null : new PlayerApi(this, found.Address, found.Port + 10 * zone);
                     var sync = player?.Get("/SyncStatus");
                     if (current != generation) return;
                     if (sync != null)
@@ -53,20 +56,15 @@ namespace Ultamation.SimplSharp.BluOS
                         return;
                     }
                     offline();
-                    if (IPAddress.TryParse(nameOrIp, out _)) Thread.Sleep(RetryMs);
+                    if (byAddress) Thread.Sleep(RetryMs);
                     else Discovery.WaitForChange(RetryMs);
                 }
             });
-
-            void Reconnect() => Connect(nameOrIp, zone, adapter, connected, offline);
-            lost = () => { offline(); Reconnect(); };
-        }
-
-        PlayerApi Resolve(string nameOrIp, ushort zone)
-        {
-            if (IPAddress.TryParse(nameOrIp, out _)) return new PlayerApi(this, nameOrIp, BasePort + 10 * zone);
-            var found = Discovery.Find(nameOrIp);
-            return found == null ? null : new PlayerApi(this, found.Address, found.Port + 10 * zone);
+            lost = () =>
+            {
+                offline();
+                Connect(nameOrIp, zone, adapter, connected, offline);
+            };
         }
 
         /// <summary>Long-polls a command of the current player; each answer goes to answered.</summary>
