@@ -80,8 +80,8 @@ namespace BluOSPlayer
                 case "/Volume": return ChangeVolume(Number("level"), Number("mute"), Arg("db"), Arg("tell_slaves") == "1");
                 case "/Repeat" when Number("state") is int state && state >= 0 && state <= 2: Repeat = state; Changed(); return (200, StatusXml());
                 case "/Shuffle" when Number("state") is int state && state >= 0 && state <= 1: Shuffle = state; Changed(); return (200, StatusXml());
-                case "/Presets": return (200, new XElement("presets", Presets.Select((url, i) => new XElement("preset",
-                    new XAttribute("id", i + 1), new XAttribute("name", Describe(url).Title), new XAttribute("url", url), new XAttribute("image", Describe(url).Image)))));
+                case "/Presets": return (200, new XElement("presets", Presets.Select((url, i) => (url, i, item: Find(url).Value)).Select(p => new XElement("preset",
+                    new XAttribute("id", p.i + 1), new XAttribute("name", p.item.Title), new XAttribute("url", p.url), new XAttribute("image", p.item.Image)))));
                 case "/Preset" when Number("id") is int id && id >= 1 && id <= Presets.Length: return PlayUrl(Presets[id - 1]);
                 case "/Browse": return (200, Browse(Arg("key"), Arg("q")));
                 case "/RadioBrowse" when Arg("service") == "Capture": return (200, new XElement("radiotime", new XAttribute("service", "Capture"),
@@ -128,7 +128,6 @@ namespace BluOSPlayer
             return input.Name == null ? null : ((string, string, string, string, int, bool)?)(input.Name, "", "", input.Image, 0, true);
         }
 
-        static (string Title, string Image) Describe(string url) => (Find(url).Value.Title, Find(url).Value.Image);
 
         (int, XElement) PlayUrl(string url)
         {
@@ -199,8 +198,8 @@ namespace BluOSPlayer
                 browse.Add(new XAttribute("serviceName", "Radio"));
                 urls = Enumerable.Range(1, Stations.Length).Select(n => $"Radio:{n}");
             }
-            browse.Add(urls.Select(url => new XElement("item", new XAttribute("text", Find(url).Value.Title), new XAttribute("text2", Find(url).Value.Artist),
-                new XAttribute("image", Find(url).Value.Image), new XAttribute("playURL", "/Play?url=" + Uri.EscapeDataString(url)))));
+            browse.Add(urls.Select(url => (url, item: Find(url).Value)).Select(p => new XElement("item", new XAttribute("text", p.item.Title),
+                new XAttribute("text2", p.item.Artist), new XAttribute("image", p.item.Image), new XAttribute("playURL", "/Play?url=" + Uri.EscapeDataString(p.url)))));
             return browse;
         }
 
