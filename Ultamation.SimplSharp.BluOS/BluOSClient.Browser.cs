@@ -52,7 +52,8 @@ namespace Ultamation.SimplSharp.BluOS
         {
             MenuStateUpdated?.Invoke(1);
             CrpcBusy(true);
-            var answer = Player?.Get(path);
+            var player = Player;
+            var answer = player?.Get(path);
             MenuStateUpdated?.Invoke(0);
             CrpcBusy(false);
             if (answer == null) return null;
@@ -67,7 +68,7 @@ namespace Ultamation.SimplSharp.BluOS
                 loaded.Items = answer.Elements("preset").Select(preset => new BrowseItem
                 {
                     Text = (string)preset.Attribute("name") ?? "",
-                    Image = Player.Absolute((string)preset.Attribute("image")),
+                    Image = player.Absolute((string)preset.Attribute("image")),
                     PlayUrl = "/Preset?id=" + (string)preset.Attribute("id"),
                 }).ToList();
             else
@@ -75,7 +76,7 @@ namespace Ultamation.SimplSharp.BluOS
                 {
                     Text = (string)item.Attribute("text") ?? "",
                     Text2 = (string)item.Attribute("text2") ?? "",
-                    Image = Player.Absolute((string)item.Attribute("image")),
+                    Image = player.Absolute((string)item.Attribute("image")),
                     BrowseKey = (string)item.Attribute("browseKey"),
                     PlayUrl = (string)item.Attribute("playURL"),
                 }).ToList();

@@ -93,12 +93,13 @@ namespace Ultamation.SimplSharp.BluOS
 
         void LoadInputs()
         {
-            var answer = Player?.Get("/RadioBrowse?service=Capture");
+            var player = Player;
+            var answer = player?.Get("/RadioBrowse?service=Capture");
             if (answer == null) return;
             inputs = answer.Elements("item").Select(item => new BrowseItem
             {
                 Text = (string)item.Attribute("text") ?? "",
-                Image = Player.Absolute((string)item.Attribute("image")),
+                Image = player.Absolute((string)item.Attribute("image")),
                 PlayUrl = "/Play?url=" + Uri.EscapeDataString((string)item.Attribute("URL") ?? ""),
             }).ToList();
             for (int i = 0; i < Slots; i++)
