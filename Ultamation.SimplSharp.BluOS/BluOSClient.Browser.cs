@@ -157,7 +157,7 @@ namespace Ultamation.SimplSharp.BluOS
         public void BrowseToPage(ushort page) => ToPage(_ => page);
         public void BrowsePrevPage() => ToPage(page => page - 1);
         public void BrowseNextPage() => ToPage(page => page + 1);
-        public void BrowseScroll(ushort value) => ToPage(_ => 1 + value * (Pages - 1) / 65535);
+        public void BrowseScroll(ushort value) => ToPage(_ => 1 + (value * (Pages - 1) + 32767) / 65535);
 
         /// <summary>The page's item (0-based) opens its list or plays; a release (state 0) does nothing.</summary>
         public void BrowseSelect(ushort index, ushort state)

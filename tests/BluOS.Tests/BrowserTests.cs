@@ -66,6 +66,9 @@ namespace BluOS.Tests
             Assert.Equal("2", rig["driver PAGE_NUMBER_CURRENT#"]);
             rig.Run("driver BROWSE_FIRST_PAGE");
             Assert.Equal("Track 01", rig["driver BROWSE_ITEM$[1]"]);
+            rig.Run("driver MENU_SLIDER# 32767");
+            Assert.Equal("2", rig["driver PAGE_NUMBER_CURRENT#"]);
+            rig.Run("driver BROWSE_FIRST_PAGE");
             rig.Run("driver BROWSE_PAGE_CURRENT# 2");
             Assert.Equal("Track 21", rig["driver BROWSE_ITEM$[1]"]);
             rig.Run("driver MENU_SLIDER# 65535");
