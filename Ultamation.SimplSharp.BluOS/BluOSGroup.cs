@@ -25,9 +25,14 @@ namespace Ultamation.SimplSharp.BluOS
         void Connected(XElement sync)
         {
             SyncChanged(sync);
+            Discovery.Changed -= SlotsChanged;
+            Discovery.Changed += SlotsChanged;
             Watch("/SyncStatus", SyncChanged);
             Watch("/Status", status => Changed((string)status.Element("volume")));
         }
+
+        /// <summary>A player found, lost or pinned to another slot: IsPlayerInGroup is read again.</summary>
+        void SlotsChanged() => UpdateGroupInformation?.Invoke();
 
         void SyncChanged(XElement sync)
         {

@@ -56,6 +56,13 @@ namespace BluOS.Tests
             rig.WaitFor($"group PLAYERINGROUP[{study}]", "0");
             Assert.Null(rig.Players["Study"].Master);
 
+            System.Threading.Thread.Sleep(500); // the master's answers to the change above are in: it is quiet now
+            var moved = Enumerable.Range(1, 32).First(i => rig[$"info PLAYERNAME$[{i}]"] == "");
+            rig.Run($"info FIXEDPLAYERNAME$[{moved}] Lounge");
+            rig.WaitFor($"group PLAYERINGROUP[{moved}]", "1");
+            rig.WaitFor($"group PLAYERINGROUP[{lounge}]", "0");
+            lounge = moved;
+
             rig.Run("group DISSOLVEGROUP");
             rig.WaitFor("group GROUPACTIVE", "0");
             rig.WaitFor("group GROUPSIZE#", "0");
