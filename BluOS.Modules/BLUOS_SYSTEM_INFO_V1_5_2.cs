@@ -30,11 +30,11 @@ namespace UserModule_BLUOS_SYSTEM_INFO_V1_5_2
             {
 
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
-                ushort __k = (ushort)0;
+                ushort INDEX = (ushort)0;
                 __context__.SourceCodeLine = 81;
-                __k = (ushort)(Functions.GetLastModifiedArrayIndex(__SignalEventArg__));
+                INDEX = (ushort)(Functions.GetLastModifiedArrayIndex(__SignalEventArg__));
                 __context__.SourceCodeLine = 82;
-                G_BLUOS.IdentifySlotByName((ushort)((__k) - (1)), ((CrestronString)FIXEDPLAYERNAME[ __k ]).ToSimplSharpString());
+                G_BLUOS.IdentifySlotByName((ushort)((INDEX) - (1)), ((CrestronString)FIXEDPLAYERNAME[ INDEX ]).ToSimplSharpString());
 
             }
             catch (Exception e) { ObjectCatchHandler(e); }
@@ -48,7 +48,7 @@ namespace UserModule_BLUOS_SYSTEM_INFO_V1_5_2
             CrestronString TEMPNAME;
             TEMPNAME  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
 
-            ushort ASSIGN = 0;
+            ushort I = 0;
             try
             {
                 SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
@@ -60,14 +60,14 @@ namespace UserModule_BLUOS_SYSTEM_INFO_V1_5_2
                     ushort __FN_FORSTART_VAL__1 = (ushort)1;
                     ushort __FN_FOREND_VAL__1 = (ushort)COUNT;
                     int __FN_FORSTEP_VAL__1 = 1;
-                    for ( ASSIGN  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0) ? ((ASSIGN  >= __FN_FORSTART_VAL__1) && (ASSIGN  <= __FN_FOREND_VAL__1)) : ((ASSIGN  <= __FN_FORSTART_VAL__1) && (ASSIGN  >= __FN_FOREND_VAL__1)); ASSIGN  += (ushort)__FN_FORSTEP_VAL__1) 
+                    for ( I  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0) ? ((I  >= __FN_FORSTART_VAL__1) && (I  <= __FN_FOREND_VAL__1)) : ((I  <= __FN_FORSTART_VAL__1) && (I  >= __FN_FOREND_VAL__1)); I  += (ushort)__FN_FORSTEP_VAL__1) 
                     { 
                         __context__.SourceCodeLine = 93;
-                        PLAYERONLINE[ ASSIGN ]  .Value = (ushort) (G_BLUOS.GetPlayerOnlineStateByIndex((ushort)((ASSIGN) - (1)))) ; 
+                        PLAYERONLINE[ I ]  .Value = (ushort) (G_BLUOS.GetPlayerOnlineStateByIndex((ushort)((I) - (1)))) ; 
                         __context__.SourceCodeLine = 94;
-                        TEMPNAME  = (CrestronString) G_BLUOS.GetPlayerNameByIndex((ushort)((ASSIGN) - (1))).ToString() ; 
+                        TEMPNAME  = (CrestronString) G_BLUOS.GetPlayerNameByIndex((ushort)((I) - (1))).ToString() ; 
                         __context__.SourceCodeLine = 95;
-                        PLAYERNAME [ ASSIGN]  .UpdateValue ( TEMPNAME  ) ; 
+                        PLAYERNAME [ I]  .UpdateValue ( TEMPNAME  ) ; 
                         __context__.SourceCodeLine = 91;
                     } 
                 }
