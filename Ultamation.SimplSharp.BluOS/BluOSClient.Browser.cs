@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Crestron.SimplSharp;
 
 namespace Ultamation.SimplSharp.BluOS
 {
@@ -33,7 +34,7 @@ namespace Ultamation.SimplSharp.BluOS
         readonly Stack<BrowseList> history = new Stack<BrowseList>();
         BrowseList list = new BrowseList { Path = TopPath, Title = TopTitle };
         string topSearchKey;
-        int pageSize = 20;
+        int pageSize = Slots;
 
         int Pages => Math.Max(1, (list.Items.Count + pageSize - 1) / pageSize);
 
@@ -42,7 +43,7 @@ namespace Ultamation.SimplSharp.BluOS
         {
             lock (browser)
             {
-                pageSize = 20;
+                pageSize = Slots;
                 history.Clear();
                 list = new BrowseList { Path = TopPath, Title = TopTitle };
             }
@@ -186,7 +187,7 @@ namespace Ultamation.SimplSharp.BluOS
         public void BrowseTop() => Open(TopPath, TopTitle, false);
 
         /// <summary>Searches with the current list's search key, else the top list's.</summary>
-        public void BrowseQuery(Crestron.SimplSharp.SimplSharpString query)
+        public void BrowseQuery(SimplSharpString query)
         {
             string key;
             lock (browser) key = list.SearchKey ?? topSearchKey;
