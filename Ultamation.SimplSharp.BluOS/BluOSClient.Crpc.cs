@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Crestron.SimplSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -211,7 +212,7 @@ namespace Ultamation.SimplSharp.BluOS
                 ["jsonrpc"] = "2.0",
                 ["method"] = target + ".Event",
                 ["params"] = new JObject { ["ev"] = name, ["handle"] = handle, ["parameters"] = parameters },
-                ["id"] = System.Threading.Interlocked.Increment(ref eventId),
+                ["id"] = Interlocked.Increment(ref eventId),
             });
         }
 

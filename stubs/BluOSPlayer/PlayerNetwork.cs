@@ -9,6 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 
 namespace BluOSPlayer
 {
@@ -82,10 +83,10 @@ namespace BluOSPlayer
                     var query = (question < 0 ? "" : target.Substring(question + 1)).Split('&').Where(p => p != "")
                         .Select(p => p.Split(new[] { '=' }, 2))
                         .ToDictionary(p => WebUtility.UrlDecode(p[0]), p => WebUtility.UrlDecode(p.Length > 1 ? p[1] : ""));
-                    (int Status, System.Xml.Linq.XElement Body) answer;
+                    (int Status, XElement Body) answer;
                     lock (Sync) answer = player.Handle(question < 0 ? target : target.Substring(0, question), query);
                     if (Stopped) return;
-                    var body = Encoding.UTF8.GetBytes(answer.Body.ToString(System.Xml.Linq.SaveOptions.DisableFormatting));
+                    var body = Encoding.UTF8.GetBytes(answer.Body.ToString(SaveOptions.DisableFormatting));
                     var head = Encoding.ASCII.GetBytes($"HTTP/1.1 {answer.Status} {(answer.Status == 200 ? "OK" : "Not Found")}\r\n" +
                         $"Content-Type: text/xml; charset=utf-8\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n");
                     stream.Write(head, 0, head.Length);
